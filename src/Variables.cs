@@ -1,0 +1,8 @@
+namespace ZalleDor
+{
+    public class Variables
+    {
+        public static string currentBand = "";
+        public static string currentMode = "";
+    }
+}
