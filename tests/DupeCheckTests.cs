@@ -40,6 +40,7 @@ namespace ZalleDor.Tests
             N3FJPTCP.StartServer(11100);
             using (TcpClient client = new TcpClient("localhost", 11100))
             {
+                client.ReceiveTimeout = 5000;
                 for (int i = 0; i < 50 && client.Available == 0; i++)
                 {
                     Assert.StartsWith("Duplicate!  W1AW at 4/11 14:05 on 20 PH, Rec# 1", DupeCheck.DupeCheckFromList("W1AW"));
