@@ -356,7 +356,7 @@ namespace ZalleDor
 
                 }
             }
-            if (q.Length > 3 && q.ToUpper() != "CW-R")
+            if (q.Length > 3 && q.ToUpper() != "CW-R" && q.ToUpper() != "PHONE")
             {
                 outstr = RYonly;
             }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Windows.Forms;
 
 namespace ZalleDor
@@ -18,7 +17,10 @@ namespace ZalleDor
         public static void CreateNewAccessDatabase(string FileName)
         {
             AccessDatabaseManager.CloseMDBConnection();
-            File.Delete(FileName);
+            if (ApplicationPath.FileExists(FileName))
+            {
+                AccessDatabaseManager.ExecuteNonQuery(ConnectionString(FileName), "DROP TABLE tblContacts");
+            }
             AccessDatabaseManager.ExecuteNonQuery(ConnectionString(FileName), "CREATE TABLE tblContacts (fldPrimaryKey INTEGER PRIMARY KEY, fldCall TEXT, fldBand TEXT, fldModeContest TEXT, fldCountyR TEXT, fldCountyS TEXT, fldDateStr TEXT, fldTimeOnStr TEXT, fldSPCNum TEXT)");
             AccessDatabaseManager.CloseMDBConnection();
         }

@@ -30,7 +30,7 @@ namespace ZalleDor
 						List<string> temp = StringFunctions.ParseCommaDelimitedData(d);
 
 						a.Call = temp[0];
-						a.Description = temp[1];
+						a.Description = temp.Count > 1 ? temp[1] : "";
 						WatchListRecords.WatchlistRecords.Add(a);
 						}
 					}

@@ -97,6 +97,7 @@ namespace ZalleDor.Tests
         [InlineData("CW-R", "CW", "CW")]
         [InlineData("USB", "PH", "PH")]
         [InlineData("FM", "FM", "PH")]
+        [InlineData("Phone", "PH", "PH")]
         [InlineData("RTTY", "RY", "DIG")]
         [InlineData("PSK31", "PK", "DIG")]
         [InlineData("OLIVIA", "RY", "DIG")]
