@@ -50,7 +50,6 @@ namespace ZalleDor
                         {
                             return System.Convert.ToInt32(r[0]);
                         }
-                        ;
                     }
                     catch
                     {
@@ -60,9 +59,8 @@ namespace ZalleDor
                     }
                 }
             }
-                MessageBox.Show("Unable to connect to " + MainWorker.userPathFile, "Unable to read database.", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return (-1);
-            
+            MessageBox.Show("Unable to connect to " + MainWorker.userPathFile, "Unable to read database.", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return (-1);
         }
 
         public static void RemoveAllDuplicatesFromFile(System.Windows.Forms.ProgressBar p)
