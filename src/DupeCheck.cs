@@ -35,11 +35,11 @@ namespace ZalleDor
             return CheckifDupe("SELECT COUNT(*) FROM tblcontacts where fldCall = '" + SqlText(CallToCheck) + "' and fldModeContest = '" + SqlText(ModeContestToCheck) + "' and fldCountyR = '" + SqlText(CountyR) + "' and fldCountyS = '" + SqlText(CountyS) + "'");
         }
 
-        private static object SpinLock = new Object();
+        private static object DupeCheckLock = new Object();
 
         private static int CheckifDupe(string SQLCommand)
         {
-            lock (SpinLock)
+            lock (DupeCheckLock)
             {
                 if (ApplicationPath.FileExists(MainWorker.userPathFile))
                 {
