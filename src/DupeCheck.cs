@@ -205,7 +205,7 @@ namespace ZalleDor
                         string f = qso.fldCall + " at ";
                         string d = qso.fldDateStr;
                         string t = qso.fldTimeOnStr;
-                        DateTime DT = System.Convert.ToDateTime("1900-01-01");
+                        DateTime DT;
                         if (DateTime.TryParse(d + " " + t, out DT))
                         {
                             d = DT.ToString("M/dd H:mm");
