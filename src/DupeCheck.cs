@@ -273,20 +273,20 @@ namespace ZalleDor
         public static string PH_CW_RY_PKorFM(string q)
         {
             //could be "CW, CW-R, Phone, Data, Fax, RTTY, MSTV, ROS, SSTV
-            string CWONLY = "CW";
+            string CWonly = "CW";
             string RYonly = "RY";
             string FMonly = "FM";
-            string PHCW = "PH";
-            string pks = "PK";
-            string outstr = PHCW;
+            string PHonly = "PH";
+            string PKonly = "PK";
+            string outstr = PHonly;
 
             switch (q.ToUpper())
             {
                 case "CW":
-                    outstr = CWONLY;
+                    outstr = CWonly;
                     break;
                 case "CW-R":
-                    outstr = CWONLY;
+                    outstr = CWonly;
                     break;
                 case "ATV":
                     outstr = RYonly;
@@ -310,7 +310,7 @@ namespace ZalleDor
                     outstr = RYonly;
                     break;
                 case "PK":
-                    outstr = pks;
+                    outstr = PKonly;
                     break;
                 case "PKT":
                     outstr = RYonly;
@@ -348,7 +348,7 @@ namespace ZalleDor
                 {
                     if (q.Substring(0, 3).ToUpper() == "PSK")
                     {
-                        outstr = pks;
+                        outstr = PKonly;
                         q = "";
                     }
 
